@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Kosmonavt : MonoBehaviour {
+
+    void OnTriggerEnter2D(Collider2D col)
+    {
+        if (col.gameObject.tag == "Player")
+        {
+            Application.LoadLevel(1);
+        }
+    }
+}
