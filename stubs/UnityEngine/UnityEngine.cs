@@ -223,8 +223,9 @@ public static class Engine
         {
             Scene.Remove(removal.Key);
             removals.Remove(removal.Key);
+            started.ExceptWith(removal.Key.components);
+            coroutines.RemoveAll(c => c.owner.gameObject == removal.Key);
         }
-        coroutines.RemoveAll(c => !Scene.Contains(c.owner.gameObject));
         if (requested.HasValue)
         {
             Load(requested.Value);
