@@ -23,8 +23,7 @@ public class BulletSpawner : MonoBehaviour {
 
         if (Input.GetKey(KeyCode.Space) && ammo > 0 && FireBool == true)
         {
-            GameObject bullet;
-            bullet = Instantiate(Bullet228, Bulletspawner228.position, Bulletspawner228.rotation) as GameObject;
+            GameObject bullet = Instantiate(Bullet228, Bulletspawner228.position, Bulletspawner228.rotation);
             Destroy(bullet, 15);
             ammo--;
             FireBool = false;

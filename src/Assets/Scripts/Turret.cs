@@ -26,8 +26,7 @@ public class Turret : MonoBehaviour {
 
     void Fire()
     {
-        GameObject bullet;
-        bullet = Instantiate(Bullet228, BulletTurretSpawner.position, BulletTurretSpawner.rotation) as GameObject;
+        GameObject bullet = Instantiate(Bullet228, BulletTurretSpawner.position, BulletTurretSpawner.rotation);
         Destroy(bullet, 15);
     }
 
