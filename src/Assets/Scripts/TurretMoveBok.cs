@@ -20,10 +20,10 @@ public class TurretMoveBok : MonoBehaviour {
     {
         Speed = -Speed;
         yield return new WaitForSeconds(1f);
-        return228();
+        returnTurretTimerMoving();
     }
 
-    void return228()
+    void returnTurretTimerMoving()
     {
         StartCoroutine(TurretTimerMoving());
     }

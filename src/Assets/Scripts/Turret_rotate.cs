@@ -20,10 +20,10 @@ public class Turret_rotate : MonoBehaviour {
     {
         Speed = -Speed;
         yield return new WaitForSeconds(5f);
-        return228();
+        returnTurretTimerRotation();
     }
 
-    void return228()
+    void returnTurretTimerRotation()
     {
         StartCoroutine(TurretTimerRotation());
     }
